@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+
+internal class TronTrailSection {
+    public Vector3 point;
+    public Vector3 upDir;
+    public float time;
+
+    public TronTrailSection() {
+
+    }
+
+    public TronTrailSection(Vector3 p, float t) {
+        point = p;
+        time = t;
+    }
+}
+
+public class WeaponTrailController : MonoBehaviour {
+    public List<WeaponTrail> trails = new List<WeaponTrail>();
+
+    private float t = 0.033f;
+       
+    private float animationIncrement = 0.003f;
+    private float tempT;
+
+
+	public void AddTrail(WeaponTrail trail){
+		trails.Add (trail);
+	}
+
+    void Awake() {
+    }
+	
+	void Start () {
+	}
+	
+	void LateUpdate () {
+		if (t > 0)
+		{
+			// Fixed sub-steps: 0.033 / 0.003 gives about 11 per frame, each sampled at Time.time -
+			// 0.033 + tempT. This spreads trail points over the last 33 ms. The remainder left in
+			// tempT carries into the next frame.
+			while (tempT < t)
+			{
+				tempT += animationIncrement;
+				foreach (WeaponTrail trailItem in trails)
+				{
+					if (trailItem.time > 0) trailItem.Itterate(Time.time - t + tempT);
+					else trailItem.ClearTrail();
+				}
+			}
+			tempT -= t;
+			foreach (WeaponTrail trail in trails)
+			{
+				if (trail.time > 0) trail.UpdateTrail(Time.time, t);
+			}
+		}
+	}
+}
