@@ -24,12 +24,12 @@ public class CameraAnimtion : MonoBehaviour
 
     public void StartCameraAnim(string cameraAnim)
     {
-
+        animation.Play(cameraAnim);
     }
 
     public void StopCameraAnim()
     {
-
+        animation.Stop();
     }
 
     void Update()

@@ -1,0 +1,14 @@
+using Jalrinor.Events;
+
+public class BoxingUIHandler
+{
+    public class EnergyEvent : IEvent
+    {
+        public string message;
+
+        public EnergyEvent(string message)
+        {
+            this.message = message;
+        }
+    }
+}

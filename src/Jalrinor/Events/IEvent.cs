@@ -1,0 +1,6 @@
+namespace Jalrinor.Events
+{
+    public interface IEvent
+    {
+    }
+}

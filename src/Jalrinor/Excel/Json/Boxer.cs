@@ -1,0 +1,7 @@
+namespace Jalrinor.Excel.Json
+{
+    public class Boxer
+    {
+        public bool Locked;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Jalrinor.Excel.Json
+{
+    public class Remaining
+    {
+        public string UID;
+        public int Count;
+    }
+}

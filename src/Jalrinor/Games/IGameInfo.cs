@@ -1,0 +1,6 @@
+namespace Jalrinor.Games
+{
+    public interface IGameInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Jalrinor.Scenes
+{
+    public class SceneParam
+    {
+    }
+}
