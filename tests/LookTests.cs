@@ -3,7 +3,7 @@ using Xunit;
 
 public class LookTests : SceneTest
 {
-    private RenderBoxer render = Program.render;
+    private RenderBoxer render => Program.render;
 
     private Transform Head(string part)
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 public class MenuTests : SceneTest
 {
-    private GameObject panel = GameObjectPool.GetInstance().Find("achievement");
+    private GameObject panel => GameObjectPool.GetInstance().Find("achievement");
 
     [Fact]
     public void AchievementShowsItsPanelForThreeSeconds()
