@@ -173,7 +173,14 @@ public static class Program
                 GameObject.Find("UnityHandler").SendMessage(args[1], args.Length > 2 ? args[2] : "");
                 break;
             case "event":
-                GameEvent.Post(Enum.Parse<GameEvent.GameEventType>(args[1]));
+                if (args.Length > 2)
+                {
+                    GameEvent.Post(Enum.Parse<GameEvent.GameEventType>(args[1]), float.Parse(args[2]), player1);
+                }
+                else
+                {
+                    GameEvent.Post(Enum.Parse<GameEvent.GameEventType>(args[1]));
+                }
                 break;
             case "video":
                 BoxingVideoAds.GetInstance().ShowVideo(args[1]);
