@@ -21,7 +21,7 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             GameObject go = obj as GameObject;
-            if (go != null)
+            if (go != null && !Engine.destroying.Contains(go))
             {
                 Engine.destroying.Add(go);
                 go.transform.children.ForEach(child => Destroy(child.gameObject));
