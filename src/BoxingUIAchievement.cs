@@ -16,7 +16,9 @@ public class BoxingUIAchievement : Jalrinor.Cs.SingletonScript<BoxingUIAchieveme
 		GameObjectPool.GetInstance().Add(achievementPanel);
 	}
 
-	void OnDestroy() {}
+	void OnDestroy() {
+		Jalrinor.Events.EventManager.GetInstance().Unregister<Jalrinor.Achievements.AbsAchievementEvent>(OnAchievementEvent);
+	}
 
 	void OnAchievementEvent(Jalrinor.Achievements.AbsAchievementEvent achievement) {
 		try {

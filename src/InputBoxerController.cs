@@ -207,9 +207,9 @@ public class InputBoxerController : BoxerController
         // so on a 1080-wide screen the bound is 20. Shorter drags return None.
         if (drag.magnitude > 20f || drag.magnitude > Screen.width / 10f)
         {
-            // An x of 0 is replaced by 10000 to avoid dividing by zero, which gives an angle near
-            // 0°.
-            float k = drag.y / (drag.x == 0 ? 10000 : drag.x);
+            // An x of 0 is replaced by -0.0001 to avoid dividing by zero; the x <= 0 half below
+            // then reads a straight drag up as about -90° (Up) and down as about 90° (Down).
+            float k = drag.y / (drag.x == 0 ? -0.0001f : drag.x);
             // Atan keeps r within -90..90, so the sign of x picks the half. For x > 0 a positive r
             // means up. Example: (30, 40) gives r ≈ 53°, which is UpRight.
             double r = System.Math.Atan(k) * 180 / System.Math.PI;

@@ -186,10 +186,11 @@ public class RenderBoxer : MonoBehaviour
         string[] materialNameSplit = materialName.Split('/');
         string materialNameLast = materialNameSplit[materialNameSplit.Length - 1];
         
-        // Instantiated materials carry a "(Clone)" suffix, so the last path segment is matched
-        // with Contains. For example, "Materials/boxer_locked" checks "boxer_locked". A matching
-        // material is kept instead of instantiating a new one on every call.
-        if (!renderer.material.name.Contains(materialNameLast))
+        // Instantiated materials carry a "(Clone)" suffix, so the name before it is matched with
+        // the last path segment. For example, "Materials/boxer_locked" checks "boxer_locked", and
+        // "boxer_gloves_low(Clone)" doesn't match "boxer_gloves". A matching material is kept
+        // instead of instantiating a new one on every call.
+        if (renderer.material.name.Split('(')[0].Trim() != materialNameLast)
         {
             renderer.material = ResManager.Instantiate<Material>(materialName);
         }

@@ -37,11 +37,12 @@ public class WeaponTrailController : MonoBehaviour {
 	}
 	
 	void LateUpdate () {
+		t = Time.deltaTime;
 		if (t > 0)
 		{
-			// Fixed sub-steps: 0.033 / 0.003 gives about 11 per frame, each sampled at Time.time -
-			// 0.033 + tempT. This spreads trail points over the last 33 ms. The remainder left in
-			// tempT carries into the next frame.
+			// Sub-steps of 0.003 over this frame's scaled duration, each sampled at Time.time - t +
+			// tempT, so the points cover the frame, and a paused game (time scale 0) adds none. The
+			// remainder left in tempT carries into the next frame.
 			while (tempT < t)
 			{
 				tempT += animationIncrement;

@@ -79,5 +79,10 @@ public class LookTests : SceneTest
         Program.trail.time = 0.5f;
         Engine.Step(Program.Frame);
         Assert.InRange(Program.trail.sectionCount, 10, 12);
+        Engine.Step(0.1f);
+        Assert.InRange(Program.trail.sectionCount, 42, 46);
+        Time.timeScale = 0;
+        Engine.Step(Program.Frame);
+        Assert.InRange(Program.trail.sectionCount, 42, 46);
     }
 }
