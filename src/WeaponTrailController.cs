@@ -20,7 +20,7 @@ internal class TronTrailSection {
 public class WeaponTrailController : MonoBehaviour {
     public List<WeaponTrail> trails = new List<WeaponTrail>();
 
-    private float t = 0.033f;
+    private float t;
        
     private float animationIncrement = 0.003f;
     private float tempT;
