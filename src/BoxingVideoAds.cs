@@ -193,42 +193,42 @@ public class BoxingVideoAds : AbsVideoAds<BoxingVideoAds>, IEvent
 
     public Remaining GetReward(string key)
     {
-        Remaining dic = null;
+        Remaining reward = null;
         switch (key)
         {
             case TYPE_NORMAL:
                 if (GetCurrentCount(TYPE_NORMAL) < 3)
                 {
-                    dic = new Remaining();
-                    dic.UID = ID_BUCKS;
-                    dic.Count = 1;
+                    reward = new Remaining();
+                    reward.UID = ID_BUCKS;
+                    reward.Count = 1;
                 }
                 else
                 {
-                    dic = new Remaining();
-                    dic.UID = ID_COINS;
-                    dic.Count = 40;
+                    reward = new Remaining();
+                    reward.UID = ID_COINS;
+                    reward.Count = 40;
                 }
                 break;
             case TYPE_ENERGY:
-                dic = new Remaining();
-                dic.UID = ID_ENERGY;
-                dic.Count = 1;
+                reward = new Remaining();
+                reward.UID = ID_ENERGY;
+                reward.Count = 1;
                 break;
 
             case TYPE_BUCKS:
-                dic = new Remaining();
-                dic.UID = ID_BUCKS;
-                dic.Count = 1;
+                reward = new Remaining();
+                reward.UID = ID_BUCKS;
+                reward.Count = 1;
                 break;
 
             case TYPE_COINS:
-                dic = new Remaining();
-                dic.UID = ID_COINS;
-                dic.Count = 40;
+                reward = new Remaining();
+                reward.UID = ID_COINS;
+                reward.Count = 40;
                 break;
         }
 
-        return dic;
+        return reward;
     }
 }
