@@ -144,15 +144,15 @@ public class RenderBoxer : MonoBehaviour
 
         //替换物件
         yield return 0;
-        GameObject hair = InitHair(boxerInfo, boxerInfo.HairPath, "hair");
+        InitHair(boxerInfo, boxerInfo.HairPath, "hair");
 
         yield return 0;
 
         yield return 0;
-        GameObject mouthache = InitHair(boxerInfo, boxerInfo.MoustachePath, "mouthache");
+        InitHair(boxerInfo, boxerInfo.MoustachePath, "mouthache");
 
         yield return 0;
-        GameObject beard = InitHair(boxerInfo, boxerInfo.BeardPath, "beard");
+        InitHair(boxerInfo, boxerInfo.BeardPath, "beard");
 
 
         yield return 0;
