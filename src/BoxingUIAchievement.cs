@@ -22,15 +22,15 @@ public class BoxingUIAchievement : Jalrinor.Cs.SingletonScript<BoxingUIAchieveme
 
 	void OnAchievementEvent(Jalrinor.Achievements.AbsAchievementEvent achievement) {
 		try {
-			var _data = BoxingSqlite.GetInstance().GetAchievement((Jalrinor.Boxing.Achievements.BoxingAchievementEvent)achievement);
-			icon.atlas =NGUIRes.GetAtlas (_data.Icon);
-			icon.spriteName = NGUIRes.GetSpriteName(_data.Icon);
-			title.text = _data.Name;
+			var data = BoxingSqlite.GetInstance().GetAchievement((Jalrinor.Boxing.Achievements.BoxingAchievementEvent)achievement);
+			icon.atlas =NGUIRes.GetAtlas (data.Icon);
+			icon.spriteName = NGUIRes.GetSpriteName(data.Icon);
+			title.text = data.Name;
 			Show();
 
 			// 3秒后消失
 			Handler.GetInstance().HandleDelay(message => Hide(), 3f);
-			FlurryLogger.Achievement_Complete(BoxingPref.InstalledDay(), _data.Name);
+			FlurryLogger.Achievement_Complete(BoxingPref.InstalledDay(), data.Name);
 		} catch(Exception) {
 			// A failed lookup or cast lands here; the key is logged only when an event was passed,
 			// so a null event is dropped silently.
